@@ -76,7 +76,8 @@ public class DesolveSpriteTest : MonoBehaviour {
 		for(int i = 0; i < Mathf.Min(ImageTexturePixels.Length, borderTexturePixels.Length); i++)
 		{
 			// A border pixel with alpha 100 or more (out of 255) counts as outline, and its colour
-			// wins. Below 100, the painted colour shows. Only RGB is copied.
+			// wins. Below 100, the painted colour shows. RGB is copied and the result is opaque.
+			ResultPixels[i].a = 255;
 			if(borderTexturePixels[i].a >= 100)
 			{			
 				ResultPixels[i].r = borderTexturePixels[i].r;

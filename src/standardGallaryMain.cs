@@ -195,7 +195,7 @@ public class standardGallaryMain : MonoBehaviour {
 	}
 	private Color returnCategoryColor()
 	{
-		int r = Random.Range (0, colors.Length - 1);
+		int r = Random.Range (0, colors.Length);
 		return colors [r];
 	}
 	IEnumerator LoadSprite(GameObject go,int number)
@@ -231,11 +231,11 @@ public class standardGallaryMain : MonoBehaviour {
 				}else if (number == GlobalValues.LevelPackName.Length) {
 					if (tr [i].name == "L2") {
 						lockedObject.Add(tr[i].GetComponent<CanvasGroup>());
-					}
-					if (DownlaodApp >= 1) {
-						tr [i].GetComponent<CanvasGroup> ().alpha = 0;	
-					} else {
-						tr [i].GetComponent<CanvasGroup> ().alpha = 1;	
+						if (DownlaodApp >= 1) {
+							tr [i].GetComponent<CanvasGroup> ().alpha = 0;	
+						} else {
+							tr [i].GetComponent<CanvasGroup> ().alpha = 1;	
+						}
 					}
 				}				
 			}
