@@ -192,6 +192,7 @@ public class standardGallaryMain : MonoBehaviour {
 			IsInterNetAwailAble=true;
 			Debug.LogWarning("T");
 		}
+		www.Dispose ();
 	}
 	private Color returnCategoryColor()
 	{

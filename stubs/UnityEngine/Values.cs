@@ -189,22 +189,25 @@ namespace UnityEngine
 	}
 
 	/// <summary>A real GET, done by the time the constructor returns; error holds the failure.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		/// <summary>Host setting: when set, every request goes to this address on this machine instead.</summary>
 		public static string server;
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (5) };
 		public readonly string error;
+		HttpResponseMessage response;
 
 		public WWW (string url)
 		{
 			try {
-				HttpResponseMessage response = client.GetAsync (server ?? url).Result;
+				response = client.GetAsync (server ?? url).Result;
 				if (!response.IsSuccessStatusCode)
 					error = (int)response.StatusCode + " " + response.ReasonPhrase;
 			} catch (Exception e) {
 				error = e.GetBaseException ().Message;
 			}
 		}
+
+		public void Dispose () { response?.Dispose (); }
 	}
 }
