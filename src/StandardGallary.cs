@@ -55,8 +55,8 @@ public class StandardGallary : MonoBehaviour {
 		if(ScrollCount<GlobalValues.catLength[GlobalValues.currtCat])
 		{
 			ScrollCount+=1;
-			GameObject gameobject1 = (GameObject)Instantiate(child);
-			StartCoroutine(LoadSprite(gameobject1,ScrollCount));		
+			GameObject go = (GameObject)Instantiate(child);
+			StartCoroutine(LoadSprite(go,ScrollCount));		
 		}		
 	}	
 	

@@ -37,7 +37,7 @@ public class standardGallaryMain : MonoBehaviour {
 	/// Counts gallery openings in this process. The first open logs "GallaryUI", later ones
 	/// "GallaryUI1", "GallaryUI2" and so on.
 	/// </summary>
-	public static int g;
+	public static int galleryOpenCount;
 	
 	/// <summary>
 	/// Flags loaded from PlayerPrefs; a value of 1 or more means that bonus category is unlocked.
@@ -61,7 +61,7 @@ public class standardGallaryMain : MonoBehaviour {
 			}
 		}
 	}
-	private IEnumerator warning1()
+	private IEnumerator showWarning()
 	{
 		panel.alpha = 1;
 		yield return new WaitForSeconds (2);
@@ -96,9 +96,9 @@ public class standardGallaryMain : MonoBehaviour {
 		                          .SetScreenName("GallaryUI")
 		                          .SetCustomDimension(1,"Entered"));
 		googleAnalytics.LogEvent (new EventHitBuilder ()
-		                          .SetEventCategory("GallaryUI"+(g!=0?""+g:""))
+		                          .SetEventCategory("GallaryUI"+(galleryOpenCount!=0?""+galleryOpenCount:""))
 		                          .SetEventAction ("Opened"));
-		g++;
+		galleryOpenCount++;
 	}
 	
 	// Update is called once per frame
@@ -266,8 +266,8 @@ public class standardGallaryMain : MonoBehaviour {
 		if(objectAddedinList<GlobalValues.LevelPackName.Length)
 		{			
 			objectAddedinList+=1;
-			GameObject gameobject1 = (GameObject)Instantiate(child);
-			StartCoroutine (LoadSprite (gameobject1, objectAddedinList));
+			GameObject go = (GameObject)Instantiate(child);
+			StartCoroutine (LoadSprite (go, objectAddedinList));
 		}
 	}	
 
@@ -311,7 +311,7 @@ public class standardGallaryMain : MonoBehaviour {
 					}else{
 						// When offline, the warning panel shows for two seconds and nothing is
 						// stored.
-						StartCoroutine(warning1());
+						StartCoroutine(showWarning());
 						Debug.LogWarning("No internet");
 					}
 					
@@ -331,7 +331,7 @@ public class standardGallaryMain : MonoBehaviour {
 						                          .SetEventCategory ("GallaryUI")
 						                          .SetEventAction ("LikeUs"));
 					}else{
-						StartCoroutine(warning1());
+						StartCoroutine(showWarning());
 						Debug.LogWarning("No internet");
 					}							
 				}
@@ -357,7 +357,7 @@ public class standardGallaryMain : MonoBehaviour {
 						                          .SetEventCategory ("GallaryUI")
 						                          .SetEventAction ("Download"));
 					} else {
-						StartCoroutine(warning1());
+						StartCoroutine(showWarning());
 						Debug.LogWarning("No internet");
 					}				
 				}

@@ -21,7 +21,7 @@ public class GalleryTests : GameTest
 	[Fact]
 	public void CategoryTilesStartAtThreeAndGrowOneAScrollUpToAllPacks ()
 	{
-		standardGallaryMain.g = 0;
+		standardGallaryMain.galleryOpenCount = 0;
 		Open ("MainGallery");
 		Button[] tiles = Tiles ();
 		Assert.Equal (3, tiles.Length);
