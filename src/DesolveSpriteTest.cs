@@ -134,7 +134,7 @@ public class DesolveSpriteTest : MonoBehaviour {
 			// when the intent starts.
 			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
 			
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + appdiscription +"\n" + appurl);
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), appdiscription +"\n" + appurl);
 			
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
 			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");

@@ -112,7 +112,6 @@ public static class TextureExtension
 		// matches other pixels. The region is bounded only by the exact border colour and the
 		// texture edges.
 		var mask = new Byte[aImg.Length];
-		var borderColor = aBorderColor;
 		var nextPoints = new Queue<Point>();
 		nextPoints.Enqueue(new Point(aX, aY));
 		
@@ -121,24 +120,24 @@ public static class TextureExtension
 			Point p = nextPoints.Dequeue();
 			for (int xi = p.x; xi < w; xi++)
 			{
-				if (mask[xi + p.y * w] > 0 || aImg[xi + p.y * w] == borderColor)
+				if (mask[xi + p.y * w] > 0 || aImg[xi + p.y * w] == aBorderColor)
 					break;
 				aImg[xi + p.y * w] = aFillColor;
 				mask[xi + p.y * w] = 1;
-				if (p.y + 1 < h && mask[xi + p.y * w + w] == 0 && aImg[xi + p.y * w + w] != borderColor)
+				if (p.y + 1 < h && mask[xi + p.y * w + w] == 0 && aImg[xi + p.y * w + w] != aBorderColor)
 					nextPoints.Enqueue(new Point(xi, p.y + 1));
-				if (p.y - 1 >= 0 && mask[xi + p.y * w - w] == 0 && aImg[xi + p.y * w - w] != borderColor)
+				if (p.y - 1 >= 0 && mask[xi + p.y * w - w] == 0 && aImg[xi + p.y * w - w] != aBorderColor)
 					nextPoints.Enqueue(new Point(xi, p.y - 1));
 			}
 			for (int xi = p.x - 1; xi >= 0; xi--)
 			{
-				if (mask[xi + p.y * w] > 0 || aImg[xi + p.y * w] == borderColor)
+				if (mask[xi + p.y * w] > 0 || aImg[xi + p.y * w] == aBorderColor)
 					break;
 				aImg[xi + p.y * w] = aFillColor;
 				mask[xi + p.y * w] = 1;
-				if (p.y + 1 < h && mask[xi + p.y * w + w] == 0 && aImg[xi + p.y * w + w] != borderColor)
+				if (p.y + 1 < h && mask[xi + p.y * w + w] == 0 && aImg[xi + p.y * w + w] != aBorderColor)
 					nextPoints.Enqueue(new Point(xi, p.y + 1));
-				if (p.y - 1 >= 0 && mask[xi + p.y * w - w] == 0 && aImg[xi + p.y * w - w] != borderColor)
+				if (p.y - 1 >= 0 && mask[xi + p.y * w - w] == 0 && aImg[xi + p.y * w - w] != aBorderColor)
 					nextPoints.Enqueue(new Point(xi, p.y - 1));
 			}
 		}

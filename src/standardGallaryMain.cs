@@ -103,10 +103,9 @@ public class standardGallaryMain : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float now = Time.time;
 		// Every probe is a new coroutine. IsInterNetAwailAble holds whichever result finished
 		// last.
-		if(now - timeStart > 2)
+		if(Time.time - timeStart > 2)
 		{
 			timeStart = Time.time;
 			StartCoroutine(checkInternetConnection());
@@ -128,7 +127,7 @@ public class standardGallaryMain : MonoBehaviour {
 		bool appExist = CheckFacebookAppInstall.checkPackageAppIsPresent(GlobalValues.DownlaodAppLink);
 		// Yielding the bool only delays one frame.
 		yield return appExist;
-		if(appExist == true)
+		if(appExist)
 		{
 			DownlaodApp = 1;
 			googleAnalytics.LogEvent(new EventHitBuilder ()
@@ -244,7 +243,7 @@ public class standardGallaryMain : MonoBehaviour {
 				tr [i].GetComponent<Image> ().color = categoryColor;
 			}
 		}
-		go.name = ""+GlobalValues.LevelPackName [number-1];
+		go.name = GlobalValues.LevelPackName [number-1];
 		Text tx = go.GetComponentInChildren <Text>();
 		tx.text = go.name.ToUpper ();
 		tx.color = categoryColor;
