@@ -66,8 +66,8 @@ public class DesolveSpriteTest : MonoBehaviour {
 		// place, and it shows once Apply runs.
 		ImageToTillTexture = ImageToFill.sprite.texture; 
 		borderTexture = Border.sprite.texture;		
-		int tr = 0;
-		int tb = 0;
+		int paintedCount = 0;
+		int borderCount = 0;
 		Color32[] ImageTexturePixels = ImageToTillTexture.GetPixels32();
 		Color32[] borderTexturePixels = borderTexture.GetPixels32();
 		Color32[] ResultPixels = new Color32[ImageTexturePixels.Length];
@@ -83,11 +83,11 @@ public class DesolveSpriteTest : MonoBehaviour {
 				ResultPixels[i].r = borderTexturePixels[i].r;
 				ResultPixels[i].g = borderTexturePixels[i].g;
 				ResultPixels[i].b = borderTexturePixels[i].b;
-				tb++;
+				borderCount++;
 			}
 			if(borderTexturePixels[i].a < 100)
 			{
-				tr++;
+				paintedCount++;
 				ResultPixels[i].r = ImageTexturePixels[i].r;
 				ResultPixels[i].g = ImageTexturePixels[i].g;
 				ResultPixels[i].b = ImageTexturePixels[i].b;						
@@ -118,16 +118,16 @@ public class DesolveSpriteTest : MonoBehaviour {
 		try {
 			
 			byte[] pngTextureAsBytes = texture.EncodeToPNG();
-			string meIconFilePath = System.IO.Path.Combine(Application.persistentDataPath, (System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".png"));
-			File.WriteAllBytes(meIconFilePath, texture.EncodeToPNG());
-			File.WriteAllBytes(meIconFilePath, pngTextureAsBytes);
+			string imageFilePath = System.IO.Path.Combine(Application.persistentDataPath, (System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".png"));
+			File.WriteAllBytes(imageFilePath, texture.EncodeToPNG());
+			File.WriteAllBytes(imageFilePath, pngTextureAsBytes);
 			
 			AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
 			AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
 			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 			
 			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://"+meIconFilePath);
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://"+imageFilePath);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 			
 			// setType is called again later, and only that last "image/jpeg" value is in effect
